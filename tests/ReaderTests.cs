@@ -1,0 +1,29 @@
+using MetraCommuter.Shared.Reader;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace MetraCommuter.Shared.Tests
+{
+    public class ReaderTests
+    {
+        private readonly GTFSClient _gtfsClient = StubFeedHandler.NewClient();
+
+        [Fact]
+        public async Task ReadersFetchFeedsByName()
+        {
+            List<Route> routes = await new WebStatic(_gtfsClient, "routes").GetInstanceAsync<List<Route>>();
+            string crowding = await new WebRaw(_gtfsClient, "crowding").GetAsync();
+
+            Assert.Equal(new[] { "UP-NW", "MD-W" }, routes.ConvertAll(route => route.Id));
+            Assert.StartsWith("UP-NW,2,620,100", crowding);
+        }
+
+        [Fact]
+        public async Task MissingFeedThrows()
+        {
+            await Assert.ThrowsAsync<HttpRequestException>(() => new WebStatic(_gtfsClient, "missing").GetInstanceAsync<List<Route>>());
+        }
+    }
+}
