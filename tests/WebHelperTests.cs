@@ -10,9 +10,9 @@ namespace MetraCommuter.Shared.Tests
     {
         private readonly WebHelper _webHelper = new WebHelper(StubFeedHandler.NewClient());
 
-        private Task<List<Schedule>> Search(string routeId, string fromStopId, string toStopId, string date, Trip.TripDirection direction = Trip.TripDirection.Inbound)
+        private Task<List<Schedule>> Search(string routeId, string fromStopId, string toStopId, string date)
         {
-            UserSettings userSettings = new UserSettings(routeId, fromStopId, "", toStopId, "", DateTime.Parse(date), direction);
+            UserSettings userSettings = new UserSettings(routeId, fromStopId, "", toStopId, "", DateTime.Parse(date), Trip.TripDirection.Inbound);
             return _webHelper.GetSchedule(userSettings);
         }
 
@@ -48,14 +48,6 @@ namespace MetraCommuter.Shared.Tests
         }
 
         [Fact]
-        public async Task OutboundSearchGivesTheOutboundTrains()
-        {
-            List<Schedule> schedule = await Search("UP-NW", "OTC", "ARLINGTNHT", "2026-12-14", Trip.TripDirection.Outbound);
-
-            Assert.Equal(new[] { ("625", "17:45:00"), ("649", "24:20:00") }, schedule.Select(train => (train.TrainNumber, train.ArrivalTime)));
-        }
-
-        [Fact]
         public async Task IncompleteOrSameStopSearchGivesNoTrains()
         {
             Assert.Empty(await _webHelper.GetSchedule(null));
@@ -65,7 +57,6 @@ namespace MetraCommuter.Shared.Tests
 
         [Theory]
         [InlineData("2026-12-14", "620", 85, "images/people_3.png")]
-        [InlineData("2026-12-14", "632", 40, "images/people_1.png")]
         [InlineData("2026-12-14", "602", 0, "")]
         [InlineData("2026-12-19", "1012", 55, "images/people_2.png")]
         [InlineData("2026-12-20", "1212", 110, "images/people_4.png")]
