@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace MetraCommuter.Shared
@@ -64,7 +65,7 @@ namespace MetraCommuter.Shared
         /// </summary>
         private bool IsFutureTime(string time)
         {
-            string now = DateTime.Now.ToString("HH:mm:ss");
+            string now = DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
             return TimeDifferenceInMinutes(now, time) >= 0;
         }
 

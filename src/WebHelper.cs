@@ -2,6 +2,7 @@ using MetraCommuter.Shared.DAL;
 using MetraCommuter.Shared.Reader;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -165,7 +166,7 @@ namespace MetraCommuter.Shared
                 {
                     // The realtime time is reduced to "HH:mm:ss" so it matches the format of the
                     // scheduled times.
-                    string updatedDepartureTime = DateTime.Parse(departureStopTimeUpdate.Departure.Time?.Low).ToString("HH:mm:ss");
+                    string updatedDepartureTime = DateTime.Parse(departureStopTimeUpdate.Departure.Time?.Low).ToString("HH:mm:ss", CultureInfo.InvariantCulture);
                     // An updated time is set only when it differs from the schedule, so an on-time
                     // train leaves DepartureTimeUpdated unset.
                     if (updatedDepartureTime.ToScheduleString() != schedule.DepartureTime.ToScheduleString())
@@ -176,7 +177,7 @@ namespace MetraCommuter.Shared
                 StopTimeUpdate arrivalStopTimeUpdate = tripUpdate.StopTimeUpdate.FirstOrDefault(stopTimeUpdate => stopTimeUpdate.StopId == toStopId);
                 if (arrivalStopTimeUpdate?.Arrival.Time != null)
                 {
-                    string updatedArrivalTime = DateTime.Parse(arrivalStopTimeUpdate.Arrival.Time?.Low).ToString("HH:mm:ss");
+                    string updatedArrivalTime = DateTime.Parse(arrivalStopTimeUpdate.Arrival.Time?.Low).ToString("HH:mm:ss", CultureInfo.InvariantCulture);
                     if (updatedArrivalTime.ToScheduleString() != schedule.ArrivalTime.ToScheduleString())
                     {
                         schedule.ArrivalTimeUpdated = updatedArrivalTime;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 namespace MetraCommuter.Shared.Tests
@@ -14,6 +15,31 @@ namespace MetraCommuter.Shared.Tests
             Assert.Equal("01:05 PM", "13:05:00".ToScheduleString());
             Assert.Equal(85, schedule.DurationInMinutes());
             Assert.True(schedule.IsFutureDeparture());
+        }
+
+        [Fact]
+        public void DepartureCheckWorksWhereTheTimeSeparatorIsNotAColon()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = DottedTimeCulture();
+            try
+            {
+                Assert.True(new Schedule { DepartureTime = "24:00:00" }.IsFutureDeparture());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        /// <summary>
+        /// A culture that writes times as "13.05.00".
+        /// </summary>
+        internal static CultureInfo DottedTimeCulture()
+        {
+            CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            culture.DateTimeFormat.TimeSeparator = ".";
+            return culture;
         }
     }
 }

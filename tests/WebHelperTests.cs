@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
@@ -71,6 +72,8 @@ namespace MetraCommuter.Shared.Tests
         [Fact]
         public async Task RealtimeUpdatesGiveTheLateTrainsTimes()
         {
+            // Realtime times keep their colons where the culture writes times with another separator.
+            CultureInfo.CurrentCulture = ScheduleTests.DottedTimeCulture();
             List<Schedule> schedule = await Search("UP-NW", "ARLINGTNHT", "OTC", "2026-12-14");
 
             Schedule late = schedule.Single(train => train.TrainNumber == "632");
