@@ -18,6 +18,12 @@ namespace MetraCommuter.Shared
         public string TripId { get; set; }
 
         /// <summary>
+        /// Arrival time. [Optional]
+        /// </summary>
+        [JsonPropertyName("arrival_time")]
+        public string ArrivalTime { get; set; }
+
+        /// <summary>
         /// Departure time. [Optional]
         /// </summary>
         [JsonPropertyName("departure_time")]

@@ -125,7 +125,7 @@ namespace MetraCommuter.Shared
                     TripId = tripStopTimeDepart.TripId,
                     Direction = userSettings.Direction,
                     DepartureTime = tripStopTimeDepart.DepartureTime,
-                    ArrivalTime = tripStopTimeArrive.DepartureTime,
+                    ArrivalTime = tripStopTimeArrive.ArrivalTime,
                     StopCount = GetStopCount(tripStopTimes, tripId, tripStopTimeDepart.StopSequence, tripStopTimeArrive.StopSequence),
                     DepartureCenterBoarding = tripStopTimeDepart.CenterBoarding != 0,
                     DepartureSouthBoarding = tripStopTimeDepart.SouthBoarding != 0,
