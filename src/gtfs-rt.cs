@@ -59,40 +59,40 @@ namespace MetraCommuter.Shared
 
         /// <summary>
         /// Without a string enum converter, the feed must send a number, which maps to the member
-        /// with that value. Cause is nullable, so a missing cause stays null rather than becoming
-        /// UnknownCause.
+        /// with that value. The values are the GTFS-realtime codes, which start at one. Cause is
+        /// nullable, so a missing cause stays null.
         /// </summary>
         public enum AlertCause
         {
-            UnknownCause = 0,
-            OtherCause = 1,
-            TechnicalProblem = 2,
-            Strike = 3,
-            Demonstration = 4,
-            Accident = 5,
-            Holiday = 6,
-            Weather = 7,
-            Maintenance = 8,
-            Construction = 9,
-            PoliceActivity = 10,
-            MedicalEmergency = 11,
+            UnknownCause = 1,
+            OtherCause = 2,
+            TechnicalProblem = 3,
+            Strike = 4,
+            Demonstration = 5,
+            Accident = 6,
+            Holiday = 7,
+            Weather = 8,
+            Maintenance = 9,
+            Construction = 10,
+            PoliceActivity = 11,
+            MedicalEmergency = 12,
         }
 
         /// <summary>
-        /// NoService is the zero member. Effect is nullable so that a missing effect does not read
-        /// as no service.
+        /// The values are the GTFS-realtime codes, which start at one. Effect is nullable so that
+        /// a missing effect stays null.
         /// </summary>
         public enum AlertEffect
         {
-            NoService = 0,
-            ReducedService = 1,
-            SignificantDelays = 2,
-            Detour = 3,
-            AdditionalService = 4,
-            ModifiedService = 5,
-            OtherEffect = 6,
-            UnknownEffect = 7,
-            StopMoved = 8,
+            NoService = 1,
+            ReducedService = 2,
+            SignificantDelays = 3,
+            Detour = 4,
+            AdditionalService = 5,
+            ModifiedService = 6,
+            OtherEffect = 7,
+            UnknownEffect = 8,
+            StopMoved = 9,
         }
     }
 
@@ -530,7 +530,7 @@ namespace MetraCommuter.Shared
         /// since January 1st 1970 00:00:00 UTC).
         /// </summary>
         [JsonPropertyName("timestamp")]
-        public TimeRange Timestamp { get; set; }
+        public TimeRangeDateTime Timestamp { get; set; }
 
         /// <summary>
         /// Trip-level delay. It is nullable so a missing value stays null rather than 0, which

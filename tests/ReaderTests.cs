@@ -21,6 +21,16 @@ namespace MetraCommuter.Shared.Tests
         }
 
         [Fact]
+        public async Task RealtimeFeedReadsTheTimestampAndAlertCodes()
+        {
+            List<FeedEntity> feedEntities = await new WebStatic(_gtfsClient, "tripUpdates").GetInstanceAsync<List<FeedEntity>>();
+
+            Assert.Equal("2026-12-14T12:21:30.000Z", feedEntities[0].TripUpdate.Timestamp.Low);
+            Assert.Equal(Alert.AlertCause.Weather, feedEntities[3].Alert.Cause);
+            Assert.Equal(Alert.AlertEffect.NoService, feedEntities[3].Alert.Effect);
+        }
+
+        [Fact]
         public async Task MissingFeedThrows()
         {
             await Assert.ThrowsAsync<HttpRequestException>(() => new WebStatic(_gtfsClient, "missing").GetInstanceAsync<List<Route>>());
