@@ -162,7 +162,7 @@ namespace MetraCommuter.Shared
             if (tripUpdate != null)
             {
                 StopTimeUpdate departureStopTimeUpdate = tripUpdate.StopTimeUpdate.FirstOrDefault(stopTimeUpdate => stopTimeUpdate.StopId == fromStopId);
-                if (departureStopTimeUpdate?.Departure.Time != null)
+                if (departureStopTimeUpdate?.Departure?.Time != null)
                 {
                     // The realtime time is reduced to "HH:mm:ss" so it matches the format of the
                     // scheduled times.
@@ -175,7 +175,7 @@ namespace MetraCommuter.Shared
                     }
                 }
                 StopTimeUpdate arrivalStopTimeUpdate = tripUpdate.StopTimeUpdate.FirstOrDefault(stopTimeUpdate => stopTimeUpdate.StopId == toStopId);
-                if (arrivalStopTimeUpdate?.Arrival.Time != null)
+                if (arrivalStopTimeUpdate?.Arrival?.Time != null)
                 {
                     string updatedArrivalTime = DateTime.Parse(arrivalStopTimeUpdate.Arrival.Time?.Low).ToString("HH:mm:ss", CultureInfo.InvariantCulture);
                     if (updatedArrivalTime.ToScheduleString() != schedule.ArrivalTime.ToScheduleString())

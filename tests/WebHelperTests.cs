@@ -80,6 +80,9 @@ namespace MetraCommuter.Shared.Tests
             Assert.Equal(("12:20:00", "13:02:00"), (late.DepartureTimeUpdated, late.ArrivalTimeUpdated));
             Schedule onTime = schedule.Single(train => train.TrainNumber == "620");
             Assert.Equal((null, null), (onTime.DepartureTimeUpdated, onTime.ArrivalTimeUpdated));
+            // Train 602 skips the departure stop and has only a departure event at the arrival stop.
+            Schedule partial = schedule.Single(train => train.TrainNumber == "602");
+            Assert.Equal((null, null), (partial.DepartureTimeUpdated, partial.ArrivalTimeUpdated));
         }
     }
 }
