@@ -30,8 +30,7 @@ namespace MetraCommuter.Shared
         {
             try
             {
-                T response = await _httpClient.GetFromJsonAsync<T>(requestUri).ConfigureAwait(false);
-                return response;
+                return await _httpClient.GetFromJsonAsync<T>(requestUri).ConfigureAwait(false);
             }
             catch (Exception e)
             {
@@ -49,8 +48,7 @@ namespace MetraCommuter.Shared
         {
             try
             {
-                string result = await _httpClient.GetStringAsync(requestUri).ConfigureAwait(false);
-                return result;
+                return await _httpClient.GetStringAsync(requestUri).ConfigureAwait(false);
             }
             catch (Exception e)
             {

@@ -83,8 +83,7 @@ namespace MetraCommuter.Shared
             int time2H = int.Parse(match2[1].Value);
             int time2m = int.Parse(match2[2].Value);
             int timeH = time2H - time1H;
-            int timem = time2m - time1m + (timeH * 60);
-            return timem;
+            return time2m - time1m + (timeH * 60);
         }
     }
 }

@@ -35,14 +35,12 @@ namespace MetraCommuter.Shared.Reader
 
         public virtual async Task<T> GetInstanceAsync<T>()
         {
-            string inputPath = InputPath();
-            return await GTFSClient.GetInstanceAsync<T>(inputPath).ConfigureAwait(false);
+            return await GTFSClient.GetInstanceAsync<T>(InputPath()).ConfigureAwait(false);
         }
 
         public virtual async Task<string> GetAsync()
         {
-            string inputPath = InputPath();
-            return await GTFSClient.GetAsync(inputPath).ConfigureAwait(false);
+            return await GTFSClient.GetAsync(InputPath()).ConfigureAwait(false);
         }
     }
 
