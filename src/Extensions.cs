@@ -10,15 +10,14 @@ namespace MetraCommuter.Shared
         /// are folded back by 24, so "25:10:00" becomes "01:10 AM". Input with no such time throws
         /// a FormatException from int.Parse.
         /// </summary>
-        public static string ToScheduleString(this string str)
+        public static string ToScheduleString(this string time)
         {
-            GroupCollection match = Regex.Match(str, @"([0-2]\d):([0-5]\d):([0-5]\d)").Groups;
-            int time = int.Parse(match[1].Value);
-            if (time > 23)
-                time -= 24;
+            GroupCollection match = Regex.Match(time, @"([0-2]\d):([0-5]\d):([0-5]\d)").Groups;
+            int hour = int.Parse(match[1].Value);
+            if (hour > 23)
+                hour -= 24;
             // Parsing and formatting use the current culture, so the AM/PM designator follows it.
-            DateTime formatted = DateTime.Parse($"{time}:{match[2]}");
-            return formatted.ToString("hh:mm tt");
+            return DateTime.Parse($"{hour}:{match[2]}").ToString("hh:mm tt");
         }
     }
 }
