@@ -42,7 +42,7 @@ namespace MetraCommuter.Shared
             IReader routeReader = new WebStatic(gtfsClient, "routes");
             IReader stopReader = new WebStatic(gtfsClient, "stops");
             // Resolves to "payload/stop_times_UP-NW.json" until a search names another route.
-            IReader stopTimeReader = new WebStatic(_gtfsClient, string.Concat("stop_times", "_", _routeId));
+            IReader stopTimeReader = new WebStatic(_gtfsClient, "stop_times_" + _routeId);
             IReader tripReader = new WebStatic(_gtfsClient, "trips");
             IReader tripUpdateReader = new WebStatic(_gtfsClient, "tripUpdates");
             _calendarService = new DAL.Calendar(calendarReader, calendarDateReader);
@@ -75,7 +75,7 @@ namespace MetraCommuter.Shared
             if (userSettings.RouteId != _routeId)
             {
                 _routeId = userSettings.RouteId;
-                IReader stopTimeReader = new WebStatic(_gtfsClient, string.Concat("stop_times", "_", _routeId));
+                IReader stopTimeReader = new WebStatic(_gtfsClient, "stop_times_" + _routeId);
                 _stopTimeService = new DAL.StopTime(stopTimeReader);
             }
 
