@@ -57,7 +57,7 @@ namespace MetraCommuter.Shared
         {
             // Hashes the same three fields that Equals compares, so equal instances get equal
             // hashes.
-            return HashCode.Combine(ServiceId, Date, (int)ExceptionType);
+            return HashCode.Combine(ServiceId, Date, ExceptionType);
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace MetraCommuter.Shared
         public override int GetHashCode()
         {
             // Hashes exactly the fields that Equals compares. Keep the two lists in step.
-            return HashCode.Combine(Id, AgencyId, ShortName, LongName, (int)RouteType, Url);
+            return HashCode.Combine(Id, AgencyId, ShortName, LongName, RouteType, Url);
         }
 
         public static bool operator ==(Route left, Route right) => Equals(left, right);
