@@ -19,7 +19,7 @@ namespace MetraCommuter.Shared
         public string RouteId { get; set; }
 
         /// <summary>
-        /// The Service ID from CalendarItem.ServiceId [Required]
+        /// The Service ID from Calendar.ServiceId [Required]
         /// </summary>
         [JsonPropertyName("service_id")]
         public string ServiceId { get; set; }
