@@ -38,7 +38,7 @@ namespace MetraCommuter.Shared
         /// <summary>
         /// [0-2]\d accepts hours 00 to 29, which covers past-midnight times such as 25:10:00.
         /// </summary>
-        private const string _DATE_TIME_PATTERN = @"([0-2]\d):([0-5]\d):([0-5]\d)";
+        private const string TimePattern = @"([0-2]\d):([0-5]\d):([0-5]\d)";
 
         /// <summary>
         /// Seconds are ignored. For example, a departure of 07:45:30 and an arrival of 09:10:00
@@ -76,10 +76,10 @@ namespace MetraCommuter.Shared
         /// </summary>
         private static int TimeDifferenceInMinutes(string time1, string time2)
         {
-            GroupCollection match1 = Regex.Match(time1, _DATE_TIME_PATTERN).Groups;
+            GroupCollection match1 = Regex.Match(time1, TimePattern).Groups;
             int time1H = int.Parse(match1[1].Value);
             int time1m = int.Parse(match1[2].Value);
-            GroupCollection match2 = Regex.Match(time2, _DATE_TIME_PATTERN).Groups;
+            GroupCollection match2 = Regex.Match(time2, TimePattern).Groups;
             int time2H = int.Parse(match2[1].Value);
             int time2m = int.Parse(match2[2].Value);
             int timeH = time2H - time1H;
